@@ -1,0 +1,11 @@
+using System.Collections.Concurrent;
+
+namespace ZENLEVIO.Services.CommercialPricings.MigrationApp.Core
+{
+    public enum NotificationType
+    {
+        Error,
+        Warning,
+        Information
+    }
+}

@@ -1,0 +1,9 @@
+using ZENLEVIO.Services.Common.Entities;
+
+
+namespace ZENLEVIO.Services.CommercialPricings.Domain.Confirmations.Views;
+
+public class ConfirmationView : EntityBase
+{
+    
+}

@@ -1,0 +1,7 @@
+using ZENLEVIO.Services.Common.Entities;
+
+namespace ZENLEVIO.Services.CommercialPricings.Domain.ManuallyAccountings.Views;
+public class ManuallyAccountingView : EntityBase
+{
+
+}

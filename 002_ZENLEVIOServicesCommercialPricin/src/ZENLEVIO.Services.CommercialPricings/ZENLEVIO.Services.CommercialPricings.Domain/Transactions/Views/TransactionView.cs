@@ -1,0 +1,6 @@
+using ZENLEVIO.Services.Common.Entities;
+
+namespace ZENLEVIO.Services.CommercialPricings.Domain.Transactions.Views;
+public class TransactionView : EntityBase
+{
+}

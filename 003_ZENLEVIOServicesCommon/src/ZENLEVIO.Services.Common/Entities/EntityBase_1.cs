@@ -1,0 +1,15 @@
+using ZENLEVIO.Services.Common.Exceptions;
+using ZENLEVIO.Services.Common.Rules;
+
+namespace ZENLEVIO.Services.Common.Entities;
+
+public abstract class EntityBase2<TEntity>
+{
+    protected static void CheckRule(IBusinessRule rule)
+    {
+        if (rule.IsBroken())
+        {
+            throw new BusinessRuleValidationException(rule);
+        }
+    }
+}

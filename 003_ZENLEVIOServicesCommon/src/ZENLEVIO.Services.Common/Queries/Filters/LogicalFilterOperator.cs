@@ -1,0 +1,7 @@
+namespace ZENLEVIO.Services.Common.Queries.Filters;
+
+public enum LogicalFilterOperator
+{
+    And,
+    Or
+}

@@ -1,0 +1,7 @@
+namespace ZENLEVIO.Services.Common.Queries.Sortings;
+
+public enum SortOrder
+{
+    Ascending,
+    Descending
+}

@@ -1,0 +1,10 @@
+namespace ZENLEVIO.Services.CommercialPricings.Application.DataSource;
+
+public interface IDataSourceProvider
+{
+	string GetConnectionString();
+
+	void SetConnectionString(string connectionString);
+	
+	bool CanConnect();
+}

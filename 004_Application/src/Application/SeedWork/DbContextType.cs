@@ -1,0 +1,7 @@
+namespace ZENLEVIO.Services.CommercialPricings.Application.SeedWork;
+
+public enum DbContextType : byte
+{
+	Sqlite,
+	Access
+}

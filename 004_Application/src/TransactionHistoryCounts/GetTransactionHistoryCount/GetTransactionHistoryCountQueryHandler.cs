@@ -1,0 +1,54 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using ZENLEVIO.Services.CommercialPricings.Application.Domain.TransactionHistories;
+using ZENLEVIO.Services.CommercialPricings.Application.Configuration.Queries;
+using ZENLEVIO.Services.CommercialPricings.Application.SeedWork;
+
+namespace ZENLEVIO.Services.CommercialPricings.Application.TransactionHistoryCounts.GetTransactionHistoryCount;
+
+public class
+	GetTransactionHistoryCountQueryHandler : IQueryHandler<GetTransactionHistoryCountQuery,
+		GetTransactionHistoryCountResponse>
+{
+	private readonly ISqliteTransactionHistoryService _sqliteTransactionHistoryService;
+	private readonly IAccessTransactionHistoryService _accessTransactionHistoryService;
+
+	public GetTransactionHistoryCountQueryHandler(ISqliteTransactionHistoryService sqliteTransactionHistoryService
+		, IAccessTransactionHistoryService accessTransactionHistoryService)
+	{
+		_sqliteTransactionHistoryService = sqliteTransactionHistoryService;
+		_accessTransactionHistoryService = accessTransactionHistoryService;
+	}
+
+	public async Task<GetTransactionHistoryCountResponse>
+		Handle(GetTransactionHistoryCountQuery query, CancellationToken cancellationToken)
+	{
+		try
+		{
+			var count = 0;
+
+			switch (query.ContextType)
+			{
+				case DbContextType.Sqlite:
+					count = await  _sqliteTransactionHistoryService.CountAsync(cancellationToken);
+					break;
+				case DbContextType.Access:
+					count = await _accessTransactionHistoryService.CountAsync(cancellationToken);
+					break;
+			}
+
+			return new GetTransactionHistoryCountResponse
+			{
+				ResultingValue = count
+			};
+		}
+		catch (Exception ex)
+		{
+			return new GetTransactionHistoryCountResponse
+			{
+				Error = ex.Message
+			};
+		}
+	}
+}

@@ -1,0 +1,51 @@
+using ZENLEVIO.Services.CommercialPricings.Infrastructures.Migrations.Sqlite.Database;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Configuration;
+
+namespace ZENLEVIO.Services.CommercialPricings.Infrastructures.Migrations.Sqlite.DataSource;
+
+public class SqliteMigrationDataSourceProvider : ISqliteMigrationDataSourceProvider
+{
+    private readonly SqliteMigrationDbContext _dbContext;
+    private readonly IConfiguration               _configuration;
+
+    public SqliteMigrationDataSourceProvider(SqliteMigrationDbContext dbContext, IConfiguration configuration)
+    {
+        _dbContext     = dbContext;
+        _configuration = configuration;
+    }
+
+    public void SetConnectionString(string connectionString)
+    {
+        _dbContext.Database.SetConnectionString(connectionString);
+    }
+
+    public string GetConnectionString()
+    {
+        return _dbContext.Database.GetConnectionString();
+    }
+
+    public bool CanConnect()
+    {
+        try
+        {
+            _dbContext.Database.OpenConnection();
+            _dbContext.Database.CloseConnection();
+
+            return _dbContext.Database.CanConnect();
+        }
+        catch
+        {
+            return false;
+        }
+    }
+
+    public bool IsSqlite()
+    {
+        var sqliteExtensions = ".sqlite,.sqlite3,.db,.db3,.s3db,.sl3".Split(',').ToList();
+
+        var extension = new FileInfo(GetConnectionString()).Extension;
+
+        return _dbContext.Database.IsSqlite() && sqliteExtensions.Contains(extension, StringComparer.CurrentCultureIgnoreCase);
+    }
+}

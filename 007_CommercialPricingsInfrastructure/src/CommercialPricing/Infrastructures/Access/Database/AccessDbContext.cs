@@ -1,19 +1,10 @@
 using System.Reflection;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.AccountAdvertBindings;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.AccountInformations;
-using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.AccountGroups;
-using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.AccountSenderAddressBindings;
-using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.Addresses;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.Adverts;
-using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.CalendarVariables;
-using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.Calendars;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.ChargeTypes;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.ConfirmationInformations;
-using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.ConfirmationPrints;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.ManuallyAccountingHistories;
-using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.OptionWorkingDayCounters;
-using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.Variables;
-using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain.Workspaces;
 using ZENLEVIO.Services.Common.Entities;
 using Microsoft.EntityFrameworkCore;
 

@@ -3,8 +3,11 @@
 // the "Access" database is a SQLite file holding the Access tables and columns. A connection string may be a bare
 // file path or "Data Source=..."; the file is opened read-write and never created, so a missing file does not open.
 using System.Data.Common;
-using Microsoft.Data.Sqlite;
+using System.Text;
+using Microsoft.EntityFrameworkCore.Diagnostics;
 using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Sqlite.Storage.Internal;
+using Microsoft.EntityFrameworkCore.Storage;
 
 namespace Microsoft.EntityFrameworkCore;
 
@@ -19,34 +22,39 @@ public static class JetDbContextOptionsBuilderExtensions
         Action<JetDbContextOptionsBuilder>? jetOptionsAction = null)
     {
         jetOptionsAction?.Invoke(new JetDbContextOptionsBuilder());
-        return optionsBuilder.UseSqlite(new JetConnection(connectionString));
+        return optionsBuilder.UseSqlite(JetRelationalConnection.ToSqlite(connectionString))
+            .ReplaceService<ISqliteRelationalConnection, JetRelationalConnection>();
     }
 
-    public static bool IsJet(this DatabaseFacade database) => database.GetDbConnection() is JetConnection;
+    public static bool IsJet(this DatabaseFacade database) => database.GetService<IRelationalConnection>() is JetRelationalConnection;
 }
 
-/// <summary>A SQLite connection that takes an Access connection string: "Mode=ReadWrite;Data Source=file".</summary>
-public class JetConnection : SqliteConnection
+/// <summary>The SQLite connection of a Jet context: an Access connection string becomes "Mode=ReadWrite;Data Source=file".</summary>
+public class JetRelationalConnection : SqliteRelationalConnection
 {
-    public JetConnection(string? connectionString) => ConnectionString = connectionString!;
-
-    public override string ConnectionString
+    public JetRelationalConnection(RelationalConnectionDependencies dependencies, IRawSqlCommandBuilder rawSqlCommandBuilder,
+        IDiagnosticsLogger<DbLoggerCategory.Infrastructure> logger)
+        : base(dependencies, rawSqlCommandBuilder, logger)
     {
-        get => base.ConnectionString;
-        set
-        {
-            var text = new System.Text.StringBuilder("Mode=ReadWrite");
-            DbConnectionStringBuilder.AppendKeyValuePair(text, "Data Source", GetFilePath(value ?? string.Empty));
-            base.ConnectionString = text.ToString();
-        }
     }
 
-    private static string GetFilePath(string connectionString)
+    public override string? ConnectionString
     {
-        if (!connectionString.Contains('='))
-            return connectionString.Trim();
+        get => base.ConnectionString;
+        set => base.ConnectionString = ToSqlite(value);
+    }
 
-        var builder = new DbConnectionStringBuilder { ConnectionString = connectionString };
-        return builder.TryGetValue("Data Source", out var dataSource) ? dataSource?.ToString() ?? string.Empty : string.Empty;
+    public static string ToSqlite(string? connectionString)
+    {
+        var filePath = connectionString?.Trim() ?? string.Empty;
+        if (filePath.Contains('='))
+        {
+            var builder = new DbConnectionStringBuilder { ConnectionString = filePath };
+            filePath = builder.TryGetValue("Data Source", out var dataSource) ? dataSource?.ToString() ?? string.Empty : string.Empty;
+        }
+
+        var text = new StringBuilder("Mode=ReadWrite");
+        DbConnectionStringBuilder.AppendKeyValuePair(text, "Data Source", filePath);
+        return text.ToString();
     }
 }

@@ -18,7 +18,7 @@ public class CommonTests
         var uri = new Uri(descriptor.AddQueryString("http://localhost/transactions"));
         var query = Microsoft.AspNetCore.WebUtilities.QueryHelpers.ParseQuery(uri.Query);
 
-        Assert.Equal(["True", "20", "10"], new[] { query["Count"][0], query["Skip"][0], query["Take"][0] });
+        Assert.Equal("True|20|10", $"{query["Count"]}|{query["Skip"]}|{query["Take"]}");
         Assert.False(query.ContainsKey("Page"));
         Assert.Contains("\"Property\":\"Name\"", query["Filters"][0]);
         Assert.Contains("\"Property\":\"Id\"", query["Sorts"][0]);

@@ -2,6 +2,12 @@ using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Prism.Events;
+using ZENLEVIO.Services.CommercialPricings.MigrationApp;
+using ZENLEVIO.Services.CommercialPricings.MigrationApp.Extensions;
+using ZENLEVIO.Services.CommercialPricings.MigrationApp.Providers;
+using ZENLEVIO.Services.CommercialPricings.MigrationApp.Services;
+using ZENLEVIO.Services.CommercialPricings.MigrationApp.Services.Options;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Database;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Sqlite;
@@ -26,9 +32,36 @@ public sealed class TestDatabases : IDisposable
         ["ConnectionStrings:Access"] = AccessPath,
         ["Query:PaginationOptions:TopDefault"] = "100",
         ["Migration:Options:ReadableAccessDbTransactionHistoryPageSize"] = "2",
+        ["Migration:Options:UserSettingsFileOptions:ProductName"] = "Engineer",
+        ["Migration:Options:UserSettingsFileOptions:ExecutableName"] = "Engineer.exe",
+        ["Migration:Options:UserSettingsFileOptions:SourceExecutablePath"] = @"C:\Program Files\{productName}\{executableName}",
+        ["Migration:Options:UserSettingsFileOptions:DestinationExecutablePath"] = @"C:\Program Files\{productName}\{executableName}",
+        ["Migration:Options:UserSettingsFileOptions:SourceCompany"] = Path.Combine(Folder, "old"),
+        ["Migration:Options:UserSettingsFileOptions:DestinationCompany"] = Path.Combine(Folder, "new"),
+        ["Migration:Options:UserSettingsFileOptions:SourceVersion"] = "1.0.0.0",
+        ["Migration:Options:UserSettingsFileOptions:DestinationVersion"] = "2.0.0.0",
+        ["Migration:Options:UserSettingsFileOptions:FileName"] = "user.config",
     };
 
     public IConfiguration Configuration => new ConfigurationBuilder().AddInMemoryCollection(Settings).Build();
+
+    /// <summary>The program's services as App registers them (but the WPF dialog service), one instance of each.</summary>
+    public ServiceProvider BuildProgramServices(Action<IDictionary<string, string?>>? configure = null)
+    {
+        var settings = Settings;
+        configure?.Invoke(settings);
+        var configuration = new ConfigurationBuilder().AddInMemoryCollection(settings).Build();
+        return new ServiceCollection()
+            .AddLogging()
+            .AddSingleton<IConfiguration>(configuration)
+            .Configure<MigrationServiceOptions>(configuration.GetSection(MigrationServiceOptions.SECTION_PATH))
+            .AddSingleton<IEventAggregator, EventAggregator>()
+            .AddSingleton<IMigrationService, MigrationService>()
+            .AddSingleton<IMockMigrationService, MockMigrationService>()
+            .AddSingleton<IUserSettingsFileProvider, UserSettingsFileProvider>()
+            .EnsureInitializeMigrationDependencies(configuration)
+            .BuildServiceProvider();
+    }
 
     /// <summary>The library services joined as the program joins them.</summary>
     public ServiceProvider BuildLibraryServices()

@@ -1,6 +1,5 @@
 using EFCore.BulkExtensions;
 using ZENLEVIO.Services.CommercialPricings.Application.Domain;
-using ZENLEVIO.Services.CommercialPricings.Application.Extensions;
 using ZENLEVIO.Services.CommercialPricings.Domain.AccountInformations;
 using ZENLEVIO.Services.CommercialPricings.Domain.ManuallyAccountingHistories;
 using ZENLEVIO.Services.CommercialPricings.Domain.TransactionHistories;
@@ -10,7 +9,6 @@ using ZENLEVIO.Services.CommercialPricings.MigrationApp.PubSubEvents;
 using ZENLEVIO.Services.CommercialPricings.MigrationApp.PubSubEvents.Payloads;
 using ZENLEVIO.Services.CommercialPricings.MigrationApp.Providers;
 using ZENLEVIO.Services.CommercialPricings.MigrationApp.Services;
-using ZENLEVIO.Services.Common.Extensions;
 using ZENLEVIO.Services.Common.Queries.Descriptors;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
@@ -130,7 +128,7 @@ public class MigrationService : IMigrationService
 
     public async Task MigrateUserSettingsAsync()
     {
-        PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgMigratingUserSettingsStart)], 0, 0, 0, 0, false);
+        PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgMigratingUserSettingsStart)], 0, 0, 0, 0, false);
 
         if (_userSettingsFileProvider.IsSourceFileExists() && _userSettingsFileProvider.IsTargetFileExists())
         {
@@ -141,7 +139,7 @@ public class MigrationService : IMigrationService
         else
         {
             _eventAggregator.GetEvent<MigrationStepCompletedEvent>()
-                            .Publish(new MigrationStepCompletedPayload { IsUserSettingStep = true, ErrorMessage = Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgMigratingUserSettingsFail)] });
+                            .Publish(new MigrationStepCompletedPayload { IsUserSettingStep = true, ErrorMessage = Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgMigratingUserSettingsFail)] });
         }
         _eventAggregator.GetEvent<MigrationCompletedEvent>().Publish(new MigrationCompletedPayload());
     }
@@ -402,7 +400,7 @@ public class MigrationService : IMigrationService
         var entityName = typeof(TransactionHistory).Name;
         try
         {
-            PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgReadingEntityCount), entityName], 0, 0, 0, 0, true);
+            PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgReadingEntityCount), entityName], 0, 0, 0, 0, true);
 
             count = transactionHistoryStartDateTime.HasValue
                           ? await _accessTransactionHistoryService.CountAsync(transactionHistoryStartDateTime, DateTime.Now)
@@ -419,13 +417,13 @@ public class MigrationService : IMigrationService
 
             while (currentPage < pages)
             {
-                PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgReadingEntities), entityName], count, counter, remaining, currentRemaining);
+                PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgReadingEntities), entityName], count, counter, remaining, currentRemaining);
 
                 var pagedResult = transactionHistoryStartDateTime.HasValue
                                       ? await _accessTransactionHistoryService.GetAllAsync(new QueryDescriptor { Skip = currentPage * pageSize, Take = pageSize }, transactionHistoryStartDateTime, DateTime.Now)
                                       : await _accessTransactionHistoryService.GetAllAsync(new QueryDescriptor { Skip = currentPage * pageSize, Take = pageSize });
 
-                PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgWritingEntities), entityName], count, counter, remaining, calculateRemaining());
+                PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgWritingEntities), entityName], count, counter, remaining, calculateRemaining());
 
                 await Task.Run(() => _sqliteMigrationDbContext.BulkInsertOrUpdate(ParseFromTransactionHistories(pagedResult.Results.ToList())));
 
@@ -484,7 +482,7 @@ public class MigrationService : IMigrationService
         var entityName = typeof(ManuallyAccountingHistory).Name;
         try
         {
-            PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgReadingEntityCount), entityName], 0, 0, 0, 0, true);
+            PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgReadingEntityCount), entityName], 0, 0, 0, 0, true);
 
             count = transactionHistoryStartDateTime.HasValue
                           ? await _accessManuallyAccountingHistoryService.CountAsync(transactionHistoryStartDateTime, DateTime.Now)
@@ -501,13 +499,13 @@ public class MigrationService : IMigrationService
 
             while (currentPage < pages)
             {
-                PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgReadingEntities), entityName], count, counter, remaining, currentRemaining);
+                PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgReadingEntities), entityName], count, counter, remaining, currentRemaining);
 
                 var pagedResult = transactionHistoryStartDateTime.HasValue
                                       ? await _accessManuallyAccountingHistoryService.GetAllAsync(new QueryDescriptor { Skip = currentPage * pageSize, Take = pageSize }, transactionHistoryStartDateTime, DateTime.Now)
                                       : await _accessManuallyAccountingHistoryService.GetAllAsync(new QueryDescriptor { Skip = currentPage * pageSize, Take = pageSize });
 
-                PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgWritingEntities), entityName], count, counter, remaining, calculateRemaining());
+                PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgWritingEntities), entityName], count, counter, remaining, calculateRemaining());
 
                 await Task.Run(() => _sqliteMigrationDbContext.BulkInsertOrUpdate(ParseFromManuallyAccountingHistory(pagedResult.Results.ToList())));
 
@@ -561,7 +559,7 @@ public class MigrationService : IMigrationService
     private async Task DeleteDestinationTableAsync<TEntity>()
         where TEntity : Common.Entities.EntityBase
     {
-        PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgDeletingEntities), typeof(TEntity).Name], 0, 0, 0, 0, true);
+        PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgDeletingEntities), typeof(TEntity).Name], 0, 0, 0, 0, true);
 
         await _sqliteMigrationDbContext.GetEntities<TEntity>().ExecuteDeleteAsync();
 
@@ -571,7 +569,7 @@ public class MigrationService : IMigrationService
     private async Task<List<TEntity>> ReadSourceTableAsync<TEntity>(System.Linq.Expressions.Expression<Func<TEntity, bool>>? predicate = null)
         where TEntity : Common.Entities.EntityBase
     {
-        PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgReadingEntities), typeof(TEntity).Name], 0, 0, 0, 0, true);
+        PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgReadingEntities), typeof(TEntity).Name], 0, 0, 0, 0, true);
 
         var query = _accessDbContext.GetEntities<TEntity>().AsQueryable();
 
@@ -602,13 +600,13 @@ public class MigrationService : IMigrationService
                 return;
             }
 
-            PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgWritingEntities), typeof(TEntity).Name], count, 0, 0, 0, false);
+            PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgWritingEntities), typeof(TEntity).Name], count, 0, 0, 0, false);
 
             await _sqliteMigrationUnitOfWork.BulkInsertOrUpdateAsync(entities);
 
             await Task.Delay(1000);
 
-            PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.LocalizedStrings.MsgWritingEntities), typeof(TEntity).Name], count, count, 0, 0, false);
+            PublishMigrationProgress(Resources.LocalizedStrings.Instance[nameof(Resources.Strings.MsgWritingEntities), typeof(TEntity).Name], count, count, 0, 0, false);
 
             PublishMigrationStepCompleted(typeof(TEntity).Name, count);
         }

@@ -145,6 +145,8 @@ public class MockMigrationService : IMockMigrationService
 
         await Task.Delay(3_500);
 
+        _eventAggregator.GetEvent<MigrationStepCompletedEvent>().Publish(new MigrationStepCompletedPayload { IsUserSettingStep = true });
+
         _eventAggregator.GetEvent<MigrationCompletedEvent>().Publish(new MigrationCompletedPayload());
     }
 

@@ -96,7 +96,7 @@ namespace ZENLEVIO.Services.CommercialPricings.MigrationApp.ViewModels
         {
             var message = "This is a message that should be shown in the dialog.";
             var parameters = new DialogParameters { { "message", message }, { "payload", MigrationStepCompletedCollection } };
-            _dialogService.ShowDialog(nameof(DatabaseMigrationDialog), parameters, r =>
+            _dialogService.ShowDialog(nameof(DatabaseMigrationDialogView), parameters, r =>
             {
             });
         }

@@ -3,6 +3,13 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace ZENLEVIO.Services.CommercialPricings.MigrationApp.PubSubEvents.Payloads
 {
+    public abstract class PayloadBase
+    {
+        public string Name { get; set; }
+        public string ErrorMessage { get; set; }
+        public bool HasError => !string.IsNullOrEmpty(ErrorMessage);
+    }
+
     public class MigrationCompletedPayload
     {
     }

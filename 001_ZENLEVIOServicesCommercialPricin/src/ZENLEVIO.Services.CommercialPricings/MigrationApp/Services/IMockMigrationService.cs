@@ -1,0 +1,6 @@
+namespace ZENLEVIO.Services.CommercialPricings.MigrationApp.Services
+{
+    public interface IMockMigrationService : IMigrationService
+    {
+    }
+}

@@ -15,6 +15,7 @@ public class AdvertTypeConfiguration : IEntityTypeConfiguration<Advert>
         builder.Property(e => e.Data)
             .HasColumnType("image");
         builder.Property(e => e.Deleted)
+            .HasDefaultValueSql("0")
             .HasColumnType("bit");
         builder.Property(e => e.Description)
             .HasColumnType("nvarchar(255)");

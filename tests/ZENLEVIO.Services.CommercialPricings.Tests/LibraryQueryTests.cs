@@ -30,7 +30,7 @@ public class LibraryQueryTests : IDisposable
             for (var id = 1; id <= 3; id++)
                 context.Add(new Domain.TransactionHistories.TransactionHistory { Id = id, Account1Id = 1, DestinationCountryId = 1, FinalDestinationTypeId = 1, BaseRate = id });
         });
-        _services = _databases.BuildLibraryServices();
+        _services = _databases.BuildProgramServices();
         _mediator = _services.GetRequiredService<IMediator>();
     }
 

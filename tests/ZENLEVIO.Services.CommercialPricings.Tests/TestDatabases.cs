@@ -8,9 +8,7 @@ using ZENLEVIO.Services.CommercialPricings.MigrationApp.Extensions;
 using ZENLEVIO.Services.CommercialPricings.MigrationApp.Providers;
 using ZENLEVIO.Services.CommercialPricings.MigrationApp.Services;
 using ZENLEVIO.Services.CommercialPricings.MigrationApp.Services.Options;
-using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Database;
-using ZENLEVIO.Services.CommercialPricings.Infrastructures.Sqlite;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Sqlite.Database;
 using Access = ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain;
 
@@ -43,8 +41,6 @@ public sealed class TestDatabases : IDisposable
         ["Migration:Options:UserSettingsFileOptions:FileName"] = "user.config",
     };
 
-    public IConfiguration Configuration => new ConfigurationBuilder().AddInMemoryCollection(Settings).Build();
-
     /// <summary>The program's services as App registers them (but the WPF dialog service), one instance of each.</summary>
     public ServiceProvider BuildProgramServices(Action<IDictionary<string, string?>>? configure = null)
     {
@@ -60,20 +56,6 @@ public sealed class TestDatabases : IDisposable
             .AddSingleton<IMockMigrationService, MockMigrationService>()
             .AddSingleton<IUserSettingsFileProvider, UserSettingsFileProvider>()
             .EnsureInitializeMigrationDependencies(configuration)
-            .BuildServiceProvider();
-    }
-
-    /// <summary>The library services joined as the program joins them.</summary>
-    public ServiceProvider BuildLibraryServices()
-    {
-        var configuration = Configuration;
-        return new ServiceCollection()
-            .AddLogging()
-            .AddSingleton(configuration)
-            .AddSqliteServices()
-            .AddSqliteInfrastructure(configuration.GetConnectionString("Sqlite")!)
-            .AddAccessServices()
-            .AddAccessInfrastructure(configuration.GetConnectionString("Access")!)
             .BuildServiceProvider();
     }
 

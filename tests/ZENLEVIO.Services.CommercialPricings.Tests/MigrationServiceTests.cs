@@ -16,6 +16,7 @@ using ZENLEVIO.Services.CommercialPricings.MigrationApp.Providers;
 using ZENLEVIO.Services.CommercialPricings.MigrationApp.PubSubEvents;
 using ZENLEVIO.Services.CommercialPricings.MigrationApp.PubSubEvents.Payloads;
 using ZENLEVIO.Services.CommercialPricings.MigrationApp.Services;
+using Access = ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain;
 
 namespace ZENLEVIO.Services.CommercialPricings.Tests;
 
@@ -103,12 +104,23 @@ public class MigrationServiceTests : IDisposable
     }
 
     [Fact]
-    public async Task MigrateAsync_OnlyActiveAccounts_RemovesAnInactiveAccountWithoutHistory()
+    public async Task MigrateAsync_OnlyActiveAccounts_RemovesAnInactiveAccountAndKeepsItsHistoryWithoutIt()
     {
+        using (var context = _databases.CreateAccessContext())
+        {
+            context.Set<Access.TransactionHistories.TransactionHistory>().Single(e => e.Id == 5).Account1Id = 2;
+            context.Set<Access.ManuallyAccountingHistories.ManuallyAccountingHistory>().Single(e => e.Id == 5).Account1Id = 2;
+            context.Add(new Access.AccountAdvertBindings.AccountAdvertBinding { Id = 2, AccountId = 2, AdvertId = 1 });
+            context.SaveChanges();
+        }
+
         await MigrateAsync(onlyActiveAccounts: true);
 
         Assert.Equal([1L], Target<AccountInformation>().Select(e => e.Id));
         Assert.Equal(5, Target<TransactionHistory>().Count);
+        Assert.Null(Target<TransactionHistory>().Single(e => e.Id == 5).Account1Id);
+        Assert.Null(Target<ManuallyAccountingHistory>().Single(e => e.Id == 5).Account1Id);
+        Assert.Null(Target<AccountAdvertBinding>().Single(e => e.Id == 2).AccountId);
     }
 
     [Fact]

@@ -7,7 +7,7 @@ namespace ZENLEVIO.Services.CommercialPricings.Domain.AccountAdvertBindings;
 public class AccountAdvertBinding : EntityBase
 {
     public virtual long Id { get; set; }
-    public long AccountId { get; set; }
+    public long? AccountId { get; set; }
     public long AdvertId { get; set; }
 
     public virtual AccountInformation Account { get; set; } = null!;

@@ -7,7 +7,7 @@ public class ManuallyAccountingHistory : EntityBase
 {
     public virtual long Id { get; set; }
     public string? Description { get; set; }
-    public long Account1Id { get; set; }
+    public long? Account1Id { get; set; }
     public long? Account2Id { get; set; }
     public long? Account3Id { get; set; }
     public string? ReferenceId { get; set; }

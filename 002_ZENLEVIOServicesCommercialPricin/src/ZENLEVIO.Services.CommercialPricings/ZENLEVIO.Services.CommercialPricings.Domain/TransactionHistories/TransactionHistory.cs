@@ -10,7 +10,7 @@ public class TransactionHistory : EntityBase
 {
     public virtual long Id { get; set; }
     public string? ProductDisplayName { get; set; }
-    public long Account1Id { get; set; }
+    public long? Account1Id { get; set; }
     public long? Account2Id { get; set; }
     public long? Account3Id { get; set; }
     public virtual long BaseRate { get; set; }

@@ -117,8 +117,9 @@ public class MigrationServiceTests : IDisposable
         await MigrateAsync(onlyActiveAccounts: true);
 
         Assert.Equal([1L], Target<AccountInformation>().Select(e => e.Id));
-        Assert.Equal(5, Target<TransactionHistory>().Count);
-        Assert.Null(Target<TransactionHistory>().Single(e => e.Id == 5).Account1Id);
+        var transactions = Target<TransactionHistory>();
+        Assert.Equal(5, transactions.Count);
+        Assert.Null(transactions.Single(e => e.Id == 5).Account1Id);
         Assert.Null(Target<ManuallyAccountingHistory>().Single(e => e.Id == 5).Account1Id);
         Assert.Null(Target<AccountAdvertBinding>().Single(e => e.Id == 2).AccountId);
     }

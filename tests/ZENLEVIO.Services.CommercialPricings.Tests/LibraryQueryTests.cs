@@ -8,6 +8,7 @@ using ZENLEVIO.Services.CommercialPricings.Application.TransactionHistoryCounts.
 using ZENLEVIO.Services.CommercialPricings.Application.TransactionHistoryCounts.GetTransactionHistoryCountByDateRange;
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.SeedWork;
 using ZENLEVIO.Services.Common.Queries.Descriptors.Builders;
+using Access = ZENLEVIO.Services.CommercialPricings.Infrastructures.Access.Domain;
 using Sqlite = ZENLEVIO.Services.CommercialPricings.Infrastructures.Migrations.Sqlite.Domain;
 
 namespace ZENLEVIO.Services.CommercialPricings.Tests;
@@ -79,12 +80,18 @@ public class LibraryQueryTests : IDisposable
     [Fact]
     public async Task TransactionHistoriesByDateRange_AreReadFromAccessOnly()
     {
+        using (var context = _databases.CreateAccessContext())
+        {
+            context.Set<Access.TransactionHistories.TransactionHistory>().Single(e => e.Id == 4).TransactionTimestamp = TestDatabases.Old;
+            context.SaveChanges();
+        }
+
         var descriptor = new QueryDescriptorBuilder().Top(10).Count().Build();
         var access = await _mediator.Send(new GetTransactionHistoriesByDateRangeQuery(DbContextType.Access, descriptor) { StartDate = TestDatabases.Recent.AddDays(-1) });
         var sqlite = await _mediator.Send(new GetTransactionHistoriesByDateRangeQuery(DbContextType.Sqlite, descriptor));
 
-        Assert.Equal([3L, 4L, 5L], access.ResultingValue.Results.Select(th => th.Id));
-        Assert.Equal((3, 1), (access.ResultingValue.Count, access.ResultingValue.Pages));
+        Assert.Equal([3L, 5L], access.ResultingValue.Results.Select(th => th.Id));
+        Assert.Equal((2, 1), (access.ResultingValue.Count, access.ResultingValue.Pages));
         Assert.True(sqlite.HasError);
     }
 

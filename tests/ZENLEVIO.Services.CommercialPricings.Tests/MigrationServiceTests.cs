@@ -79,11 +79,18 @@ public class MigrationServiceTests : IDisposable
     [Fact]
     public async Task MigrateAsync_SinceADate_LeavesOlderTransactionsAndTheirExtraServicesBehind()
     {
+        using (var context = _databases.CreateAccessContext())
+        {
+            context.Set<Access.TransactionHistories.TransactionHistory>().Single(e => e.Id == 4).TransactionTimestamp = TestDatabases.Old;
+            context.Set<Access.ManuallyAccountingHistories.ManuallyAccountingHistory>().Single(e => e.Id == 4).AccountingTimestamp = TestDatabases.Old;
+            context.SaveChanges();
+        }
+
         await MigrateAsync(since: TestDatabases.Recent.AddDays(-1));
 
-        Assert.Equal([3L, 4L, 5L], Target<TransactionHistory>().Select(e => e.Id).Order());
-        Assert.Equal([3L, 4L, 5L], Target<TransactionExtraService>().Select(e => e.TransactionId).Order());
-        Assert.Equal([3L, 4L, 5L], Target<ManuallyAccountingHistory>().Select(e => e.Id).Order());
+        Assert.Equal([3L, 5L], Target<TransactionHistory>().Select(e => e.Id).Order());
+        Assert.Equal([3L, 5L], Target<TransactionExtraService>().Select(e => e.TransactionId).Order());
+        Assert.Equal([3L, 5L], Target<ManuallyAccountingHistory>().Select(e => e.Id).Order());
     }
 
     [Fact]

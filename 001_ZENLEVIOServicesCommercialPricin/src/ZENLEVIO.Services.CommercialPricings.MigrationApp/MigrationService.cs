@@ -443,11 +443,11 @@ public class MigrationService : IMigrationService
 
         if (transactionHistoryStartDateTime.HasValue)
         {
-            var transactionHistoryIds = await _sqliteMigrationDbContext.GetEntities<Infrastructures.Migrations.Sqlite.Domain.TransactionHistories.TransactionHistory>().Select(th => th.Id).ToListAsync();
+            var transactionHistoryIds = (await _sqliteMigrationDbContext.GetEntities<Infrastructures.Migrations.Sqlite.Domain.TransactionHistories.TransactionHistory>().Select(th => th.Id).ToListAsync()).ToHashSet();
             var min = transactionHistoryIds.Min();
             var max = transactionHistoryIds.Max();
             var transactionExtraServices = await ReadSourceTableAsync<Infrastructures.Access.Domain.TransactionExtraServices.TransactionExtraService>(tes => tes.TransactionId >= min && tes.TransactionId <= max);
-            await BulkInsertAsync(ParseFromTransactionServices(transactionExtraServices));
+            await BulkInsertAsync(ParseFromTransactionServices(transactionExtraServices.Where(tes => transactionHistoryIds.Contains(tes.TransactionId)).ToList()));
         }
         else
         {

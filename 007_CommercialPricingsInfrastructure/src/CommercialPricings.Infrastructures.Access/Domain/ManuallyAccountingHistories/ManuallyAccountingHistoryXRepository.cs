@@ -83,7 +83,7 @@ public class ManuallyAccountingHistoryService : IAccessManuallyAccountingHistory
 			long maxIdResultingValue = source.OrderByDescending((long x) => x).FirstOrDefault();
 			long minIdResultingValue = source.OrderBy((long x) => x).FirstOrDefault();
 
-            List<ManuallyAccountingHistory> res = _context.GetEntities<ManuallyAccountingHistory>().Where((ManuallyAccountingHistory x) => x.Id >= minIdResultingValue && x.Id <= maxIdResultingValue).ToList();
+            List<ManuallyAccountingHistory> res = _context.GetEntities<ManuallyAccountingHistory>().Where((ManuallyAccountingHistory th) => th.AccountingTimestamp >= start && th.AccountingTimestamp <= end).Where((ManuallyAccountingHistory x) => x.Id >= minIdResultingValue && x.Id <= maxIdResultingValue).ToList();
 
 			pagedResult.Results = ParseFromTransactionHistorys(res);
 			if (query.Count)

@@ -103,6 +103,8 @@ public class TransactionHistoryService : IAccessTransactionHistoryService
             var minIdResultingValue = transactionHistoryIds.OrderBy(x => x).FirstOrDefault();
 
             var transactionHistoryResulting = _context.GetEntities<TransactionHistory>()
+                .Where(th => th.TransactionTimestamp >= start)
+                .Where(th => th.TransactionTimestamp <= end)
                 .Where(x => x.Id >= minIdResultingValue && x.Id <= maxIdResultingValue).ToList();
 
             pagedResult.Results = ParseFromTransactionHistorys(transactionHistoryResulting);

@@ -23,7 +23,15 @@ namespace ZENLEVIO.Services.CommercialPricings.MigrationApp.ViewModels
         public NotificationType NotificationType
         {
             get { return _notificationType; }
-            set { SetProperty(ref _notificationType, value); }
+            set
+            {
+                if (SetProperty(ref _notificationType, value))
+                {
+                    RaisePropertyChanged(nameof(IsError));
+                    RaisePropertyChanged(nameof(IsWarning));
+                    RaisePropertyChanged(nameof(IsInformation));
+                }
+            }
         }
 
         public bool IsError

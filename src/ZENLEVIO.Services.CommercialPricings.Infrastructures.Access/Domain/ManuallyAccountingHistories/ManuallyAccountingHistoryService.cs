@@ -42,21 +42,21 @@ public class ManuallyAccountingHistoryService : IAccessManuallyAccountingHistory
 		{
 			PagedResult<ZENLEVIO.Services.CommercialPricings.Domain.ManuallyAccountingHistories.ManuallyAccountingHistory> pagedResult = new PagedResult<ZENLEVIO.Services.CommercialPricings.Domain.ManuallyAccountingHistories.ManuallyAccountingHistory>();
 			int skip = query.Skip ?? 0;
-			int valueOrDefault = query.Take ?? _queryOptions.TopDefault;
+			int top = query.Take ?? _queryOptions.TopDefault;
 			IQueryable<long> source = _context.GetEntities<ManuallyAccountingHistory>().OrderBy((ManuallyAccountingHistory x) => x.Id).Skip(skip)
-				.Take(valueOrDefault)
+				.Take(top)
 				.Select((ManuallyAccountingHistory x) => x.Id);
 			long maxIdResultingValue = source.OrderByDescending((long x) => x).FirstOrDefault();
 			long minIdResultingValue = source.OrderBy((long x) => x).FirstOrDefault();
 
             List <ManuallyAccountingHistory> res = _context.GetEntities<ManuallyAccountingHistory>().Where((ManuallyAccountingHistory x) => x.Id >= minIdResultingValue && x.Id <= maxIdResultingValue).ToList();
 
-            pagedResult.Results = ParseFromTransactionHistorys(res);
+            pagedResult.Results = ParseFromManuallyAccountingHistories(res);
 			if (query.Count)
 			{
 				pagedResult.Count = await CountAsync(cancellationToken);
-				pagedResult.Pages = pagedResult.Count / valueOrDefault;
-				if (pagedResult.Count % valueOrDefault != 0)
+				pagedResult.Pages = pagedResult.Count / top;
+				if (pagedResult.Count % top != 0)
 				{
 					pagedResult.Pages++;
 				}
@@ -71,26 +71,24 @@ public class ManuallyAccountingHistoryService : IAccessManuallyAccountingHistory
 		{
 			PagedResult<ZENLEVIO.Services.CommercialPricings.Domain.ManuallyAccountingHistories.ManuallyAccountingHistory> pagedResult = new PagedResult<ZENLEVIO.Services.CommercialPricings.Domain.ManuallyAccountingHistories.ManuallyAccountingHistory>();
 			int skip = query.Skip ?? 0;
-			int valueOrDefault = query.Take ?? _queryOptions.TopDefault;
-			DateTime? dateTime = startDate;
-			DateTime start = dateTime ?? DateTime.Now.AddYears(-2);
-			dateTime = endDate;
-			DateTime end = dateTime ?? DateTime.Now;
+			int top = query.Take ?? _queryOptions.TopDefault;
+			DateTime start = startDate ?? DateTime.Now.AddYears(-2);
+			DateTime end = endDate ?? DateTime.Now;
 			IQueryable<long> source = _context.GetEntities<ManuallyAccountingHistory>().Where((ManuallyAccountingHistory th) => th.AccountingTimestamp >= start && th.AccountingTimestamp <= end).OrderBy((ManuallyAccountingHistory x) => x.Id)
 				.Skip(skip)
-				.Take(valueOrDefault)
+				.Take(top)
 				.Select((ManuallyAccountingHistory x) => x.Id);
 			long maxIdResultingValue = source.OrderByDescending((long x) => x).FirstOrDefault();
 			long minIdResultingValue = source.OrderBy((long x) => x).FirstOrDefault();
 
             List<ManuallyAccountingHistory> res = _context.GetEntities<ManuallyAccountingHistory>().Where((ManuallyAccountingHistory th) => th.AccountingTimestamp >= start && th.AccountingTimestamp <= end).Where((ManuallyAccountingHistory x) => x.Id >= minIdResultingValue && x.Id <= maxIdResultingValue).ToList();
 
-			pagedResult.Results = ParseFromTransactionHistorys(res);
+			pagedResult.Results = ParseFromManuallyAccountingHistories(res);
 			if (query.Count)
 			{
 				pagedResult.Count = await CountAsync(start, end, cancellationToken);
-				pagedResult.Pages = pagedResult.Count / valueOrDefault;
-				if (pagedResult.Count % valueOrDefault != 0)
+				pagedResult.Pages = pagedResult.Count / top;
+				if (pagedResult.Count % top != 0)
 				{
 					pagedResult.Pages++;
 				}
@@ -99,7 +97,7 @@ public class ManuallyAccountingHistoryService : IAccessManuallyAccountingHistory
 		}, cancellationToken);
 	}
 
-	private IEnumerable<ZENLEVIO.Services.CommercialPricings.Domain.ManuallyAccountingHistories.ManuallyAccountingHistory> ParseFromTransactionHistorys(List<ManuallyAccountingHistory> items)
+	private IEnumerable<ZENLEVIO.Services.CommercialPricings.Domain.ManuallyAccountingHistories.ManuallyAccountingHistory> ParseFromManuallyAccountingHistories(List<ManuallyAccountingHistory> items)
 	{
 		ZENLEVIO.Services.CommercialPricings.Domain.ManuallyAccountingHistories.ManuallyAccountingHistory th = null;
 		List<ZENLEVIO.Services.CommercialPricings.Domain.ManuallyAccountingHistories.ManuallyAccountingHistory> list = new List<ZENLEVIO.Services.CommercialPricings.Domain.ManuallyAccountingHistories.ManuallyAccountingHistory>();

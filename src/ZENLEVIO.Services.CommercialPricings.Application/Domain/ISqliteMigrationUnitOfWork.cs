@@ -7,17 +7,17 @@ namespace ZENLEVIO.Services.CommercialPricings.Application.Domain;
 
 public interface ISqliteMigrationUnitOfWork : IUnitOfWork<int>
 {
-    void BulkInsert<EntityBase> (IEnumerable<EntityBase> entities) where EntityBase : ZENLEVIO.Services.Common.Entities.EntityBase;
+    void BulkInsert<TEntity> (IEnumerable<TEntity> entities) where TEntity : EntityBase;
 
-    Task BulkInsertAsync<EntityBase>(IEnumerable<EntityBase> entities) where EntityBase : ZENLEVIO.Services.Common.Entities.EntityBase;
+    Task BulkInsertAsync<TEntity>(IEnumerable<TEntity> entities) where TEntity : EntityBase;
     
-    void BulkDelete<EntityBase>(IEnumerable<EntityBase> entities) where EntityBase : ZENLEVIO.Services.Common.Entities.EntityBase;
+    void BulkDelete<TEntity>(IEnumerable<TEntity> entities) where TEntity : EntityBase;
 
-    Task BulkDeleteAsync<EntityBase>(IEnumerable<EntityBase> entities) where EntityBase : ZENLEVIO.Services.Common.Entities.EntityBase;
+    Task BulkDeleteAsync<TEntity>(IEnumerable<TEntity> entities) where TEntity : EntityBase;
 
     
-    void BulkInsertOrUpdate<EntityBase>(IEnumerable<EntityBase> entities) where EntityBase : ZENLEVIO.Services.Common.Entities.EntityBase;
+    void BulkInsertOrUpdate<TEntity>(IEnumerable<TEntity> entities) where TEntity : EntityBase;
 
-    Task BulkInsertOrUpdateAsync<EntityBase>(IEnumerable<EntityBase> entities) where EntityBase : ZENLEVIO.Services.Common.Entities.EntityBase;
+    Task BulkInsertOrUpdateAsync<TEntity>(IEnumerable<TEntity> entities) where TEntity : EntityBase;
 
 }

@@ -16,22 +16,22 @@ namespace ZENLEVIO.Services.CommercialPricings.Infrastructures.Migrations.Sqlite
 
         public SqliteMigrationUnitOfWork(SqliteMigrationDbContext context) => _context = context;
 
-        public void BulkDelete<EntityBase>(IEnumerable<EntityBase> entities) where EntityBase : Common.Entities.EntityBase
+        public void BulkDelete<TEntity>(IEnumerable<TEntity> entities) where TEntity : EntityBase
             => _context.BulkDelete(entities);
 
-        public async Task BulkDeleteAsync<EntityBase>(IEnumerable<EntityBase> entities) where EntityBase : Common.Entities.EntityBase
+        public async Task BulkDeleteAsync<TEntity>(IEnumerable<TEntity> entities) where TEntity : EntityBase
             => await _context.BulkDeleteAsync(entities);
 
-        public void BulkInsert<EntityBase>(IEnumerable<EntityBase> entities) where EntityBase : Common.Entities.EntityBase
+        public void BulkInsert<TEntity>(IEnumerable<TEntity> entities) where TEntity : EntityBase
             => _context.BulkInsert(entities);
 
-        public async Task BulkInsertAsync<EntityBase>(IEnumerable<EntityBase> entities) where EntityBase : Common.Entities.EntityBase
+        public async Task BulkInsertAsync<TEntity>(IEnumerable<TEntity> entities) where TEntity : EntityBase
              => await _context.BulkInsertAsync(entities);
 
-        public void BulkInsertOrUpdate<EntityBase>(IEnumerable<EntityBase> entities) where EntityBase : Common.Entities.EntityBase
+        public void BulkInsertOrUpdate<TEntity>(IEnumerable<TEntity> entities) where TEntity : EntityBase
              => _context.BulkInsertOrUpdate(entities);
 
-        public async Task BulkInsertOrUpdateAsync<EntityBase>(IEnumerable<EntityBase> entities) where EntityBase : Common.Entities.EntityBase
+        public async Task BulkInsertOrUpdateAsync<TEntity>(IEnumerable<TEntity> entities) where TEntity : EntityBase
              => await _context.BulkInsertOrUpdateAsync(entities);
 
         public async Task<int> CommitAsync(CancellationToken cancellationToken = default)

@@ -3,7 +3,7 @@ using ZENLEVIO.Services.Common.Rules;
 
 namespace ZENLEVIO.Services.Common.Entities;
 
-public abstract class EntityBase2<TEntity>
+public abstract class EntityBase<TEntity>
 {
     protected static void CheckRule(IBusinessRule rule)
     {

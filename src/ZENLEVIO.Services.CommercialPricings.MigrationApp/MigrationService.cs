@@ -355,7 +355,7 @@ public class MigrationService : IMigrationService
         return entities;
     }
 
-    private IEnumerable<Infrastructures.Migrations.Sqlite.Domain.TransactionExtraServices.TransactionExtraService> ParseFromTransactionServices(List<Infrastructures.Access.Domain.TransactionExtraServices.TransactionExtraService> items)
+    private IEnumerable<Infrastructures.Migrations.Sqlite.Domain.TransactionExtraServices.TransactionExtraService> ParseFromTransactionExtraServices(List<Infrastructures.Access.Domain.TransactionExtraServices.TransactionExtraService> items)
     {
         var entities = new List<Infrastructures.Migrations.Sqlite.Domain.TransactionExtraServices.TransactionExtraService>();
         foreach (var item in items)
@@ -447,12 +447,12 @@ public class MigrationService : IMigrationService
             var min = transactionHistoryIds.Min();
             var max = transactionHistoryIds.Max();
             var transactionExtraServices = await ReadSourceTableAsync<Infrastructures.Access.Domain.TransactionExtraServices.TransactionExtraService>(tes => tes.TransactionId >= min && tes.TransactionId <= max);
-            await BulkInsertAsync(ParseFromTransactionServices(transactionExtraServices.Where(tes => transactionHistoryIds.Contains(tes.TransactionId)).ToList()));
+            await BulkInsertAsync(ParseFromTransactionExtraServices(transactionExtraServices.Where(tes => transactionHistoryIds.Contains(tes.TransactionId)).ToList()));
         }
         else
         {
             var transactionExtraServices = await ReadSourceTableAsync<Infrastructures.Access.Domain.TransactionExtraServices.TransactionExtraService>();
-            await BulkInsertAsync(ParseFromTransactionServices(transactionExtraServices));
+            await BulkInsertAsync(ParseFromTransactionExtraServices(transactionExtraServices));
         }
     }
 

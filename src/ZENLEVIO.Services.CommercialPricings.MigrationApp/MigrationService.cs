@@ -444,8 +444,8 @@ public class MigrationService : IMigrationService
         if (transactionHistoryStartDateTime.HasValue)
         {
             var transactionHistoryIds = (await _sqliteMigrationDbContext.GetEntities<Infrastructures.Migrations.Sqlite.Domain.TransactionHistories.TransactionHistory>().Select(th => th.Id).ToListAsync()).ToHashSet();
-            var min = transactionHistoryIds.Min();
-            var max = transactionHistoryIds.Max();
+            var min = transactionHistoryIds.DefaultIfEmpty().Min();
+            var max = transactionHistoryIds.DefaultIfEmpty().Max();
             var transactionExtraServices = await ReadSourceTableAsync<Infrastructures.Access.Domain.TransactionExtraServices.TransactionExtraService>(tes => tes.TransactionId >= min && tes.TransactionId <= max);
             await BulkInsertAsync(ParseFromTransactionExtraServices(transactionExtraServices.Where(tes => transactionHistoryIds.Contains(tes.TransactionId)).ToList()));
         }
@@ -548,7 +548,7 @@ public class MigrationService : IMigrationService
                         {
                             Message = message,
                             Count = count,
-                            Remaining = remaining,
+                            Remaining = currentRemain,
                             Percentage = percentage,
                             IsProgressIndeterminate = isIndeterminateProgress,
                         });

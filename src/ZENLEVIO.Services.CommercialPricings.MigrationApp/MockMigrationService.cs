@@ -63,7 +63,7 @@ public class MockMigrationService : IMockMigrationService
             {
                 await Task.Delay(30);
 
-                counter += pageSize;
+                counter = Math.Min(counter + pageSize, count);
                 currentRemaining = remain - counter;
 
                 PublishMigrationProgress(entityName, count, counter, remain, calculateRemaining());
@@ -92,7 +92,7 @@ public class MockMigrationService : IMockMigrationService
             {
                 await Task.Delay(250);
 
-                counter += pageSize;
+                counter = Math.Min(counter + pageSize, count);
                 currentRemaining = remain - counter;
 
                 PublishMigrationProgress(entityName, count, counter, remain, calculateRemaining());
@@ -121,7 +121,7 @@ public class MockMigrationService : IMockMigrationService
             {
                 await Task.Delay(50);
 
-                counter += pageSize;
+                counter = Math.Min(counter + pageSize, count);
                 currentRemaining = remain - counter;
 
                 PublishMigrationProgress(entityName, count, counter, remain, calculateRemaining());
@@ -164,6 +164,6 @@ public class MockMigrationService : IMockMigrationService
             percentage = (decimal) counter / count;
         }
 
-        _eventAggregator.GetEvent<MigrationProgressEvent>().Publish(new MigrationProgressPayload { Message = message, Count = count, Remaining = remaining, Percentage = percentage, IsProgressIndeterminate = isIndeterminateProgress });
+        _eventAggregator.GetEvent<MigrationProgressEvent>().Publish(new MigrationProgressPayload { Message = message, Count = count, Remaining = currentRemain, Percentage = percentage, IsProgressIndeterminate = isIndeterminateProgress });
     }
 }

@@ -24,6 +24,7 @@ public class MigrationServiceTests : IDisposable
 {
     private readonly TestDatabases _databases = new();
     private readonly List<MigrationStepCompletedPayload> _steps = new();
+    private readonly List<MigrationProgressPayload> _progress = new();
 
     public MigrationServiceTests()
     {
@@ -37,6 +38,7 @@ public class MigrationServiceTests : IDisposable
     {
         using var services = _databases.BuildProgramServices(settings => settings["Migration:Options:ClearSqliteDbBeforeMigrate"] = clearTarget.ToString());
         services.GetRequiredService<IEventAggregator>().GetEvent<MigrationStepCompletedEvent>().Subscribe(_steps.Add);
+        services.GetRequiredService<IEventAggregator>().GetEvent<MigrationProgressEvent>().Subscribe(_progress.Add);
         await services.GetRequiredService<IMigrationService>().MigrateAsync(since, onlyActiveAccounts);
     }
 
@@ -74,6 +76,7 @@ public class MigrationServiceTests : IDisposable
         Assert.Equal(5, _steps.Single(step => step.Name == nameof(ManuallyAccountingHistory)).Count);
         Assert.Equal(2, _steps.Single(step => step.Name == nameof(AccountInformation)).Count);
         Assert.DoesNotContain(_steps, step => step.HasError);
+        Assert.Equal([3, 3, 1, 1, 3, 3, 1, 1], _progress.Where(p => p.Percentage is > 0 and < 1).Select(p => p.Remaining));
     }
 
     [Fact]
@@ -91,6 +94,24 @@ public class MigrationServiceTests : IDisposable
         Assert.Equal([3L, 5L], Target<TransactionHistory>().Select(e => e.Id).Order());
         Assert.Equal([3L, 5L], Target<TransactionExtraService>().Select(e => e.TransactionId).Order());
         Assert.Equal([3L, 5L], Target<ManuallyAccountingHistory>().Select(e => e.Id).Order());
+    }
+
+    [Fact]
+    public async Task MigrateAsync_SinceADate_WhenNoTransactionIsCopied_GoesOnWithTheLaterSteps()
+    {
+        using (var context = _databases.CreateAccessContext())
+        {
+            context.Database.OpenConnection();
+            context.Database.ExecuteSqlRaw("PRAGMA foreign_keys = OFF");
+            context.Set<Access.TransactionHistories.TransactionHistory>().Single(e => e.Id == 3).Account1Id = 3;
+            context.SaveChanges();
+        }
+
+        await MigrateAsync(since: TestDatabases.Recent.AddDays(-1));
+
+        Assert.Empty(Target<TransactionHistory>());
+        Assert.True(_steps.Single(step => step.Name == nameof(TransactionHistory)).HasError);
+        Assert.Equal(3, Target<ManuallyAccountingHistory>().Count);
     }
 
     [Fact]

@@ -99,6 +99,8 @@ public class ProgramTests : IDisposable
         var completed = 0;
         events.GetEvent<MigrationStepCompletedEvent>().Subscribe(steps.Add);
         events.GetEvent<MigrationCompletedEvent>().Subscribe(_ => completed++);
+        var progress = new List<MigrationProgressPayload>();
+        events.GetEvent<MigrationProgressEvent>().Subscribe(progress.Add);
 
         var mock = services.GetRequiredService<IMockMigrationService>();
         await mock.MigrateUserSettingsAsync();
@@ -108,5 +110,8 @@ public class ProgramTests : IDisposable
         Assert.Equal(["Transaction histories", "Destination countries", "Account informations"], steps.Where(step => !step.IsUserSettingStep).Select(step => step.Name));
         Assert.Equal("Account informations", steps.Single(step => step.HasError).Name);
         Assert.Equal(2, completed);
+        var histories = progress.Where(p => p.Message == "Transaction histories").ToList();
+        Assert.Equal(13548 - 256, histories[1].Remaining);
+        Assert.Equal((1m, 0), (histories[^1].Percentage, histories[^1].Remaining));
     }
 }

@@ -224,15 +224,21 @@ namespace ZENLEVIO.Services.CommercialPricings.MigrationApp.ViewModels
         {
             IsBusy = true;
             var limitAccountDateTime = IsCheckedLimitTransactions == false ? null : (DateTime?)MigrateTransactionDateTime;
-            if (_migrationServiceOptions.UseMockMigrationService)
+            try
             {
-                await _mockMigrationService.MigrateAsync(limitAccountDateTime, MigrateOnlyActiveAccounts);
+                if (_migrationServiceOptions.UseMockMigrationService)
+                {
+                    await _mockMigrationService.MigrateAsync(limitAccountDateTime, MigrateOnlyActiveAccounts);
+                }
+                else
+                {
+                    await _migrationService.MigrateAsync(limitAccountDateTime, MigrateOnlyActiveAccounts);
+                }
             }
-            else
+            finally
             {
-                await _migrationService.MigrateAsync(limitAccountDateTime, MigrateOnlyActiveAccounts);
+                IsBusy = false;
             }
-            IsBusy = false;
         }
     }
 }

@@ -144,16 +144,21 @@ namespace ZENLEVIO.Services.CommercialPricings.MigrationApp.ViewModels
         {
             IsBusy = true;
 
-            if (_migrationServiceOptions.UseMockMigrationService)
+            try
             {
-                await _mockMigrationService.MigrateUserSettingsAsync();
+                if (_migrationServiceOptions.UseMockMigrationService)
+                {
+                    await _mockMigrationService.MigrateUserSettingsAsync();
+                }
+                else
+                {
+                    await _migrationService.MigrateUserSettingsAsync();
+                }
             }
-            else
+            finally
             {
-                await _migrationService.MigrateUserSettingsAsync();
+                IsBusy = false;
             }
-
-            IsBusy = false;
         }
 
         private bool EnsureFileCanBeOpened(string fileName)

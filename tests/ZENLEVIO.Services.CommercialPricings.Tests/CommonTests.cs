@@ -33,6 +33,12 @@ public class CommonTests
 
         Assert.True(Measurement.Stop("migration") >= TimeSpan.FromMilliseconds(20));
         Assert.Equal(TimeSpan.MinValue, Measurement.Stop("migration"));
+
+        Parallel.For(0, 100_000, i =>
+        {
+            Measurement.Start($"request {i}");
+            Assert.NotEqual(TimeSpan.MinValue, Measurement.Stop($"request {i}"));
+        });
     }
 
     [Fact]

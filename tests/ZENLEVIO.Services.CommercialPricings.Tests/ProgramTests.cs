@@ -54,6 +54,10 @@ public class ProgramTests : IDisposable
         Assert.True(migrationProvider.CanConnect() && provider.CanConnect());
         Assert.True(migrationProvider.IsSqlite() && provider.IsSqlite());
 
+        migrationProvider.SetConnectionString("Data Source =" + _databases.SqlitePath + ";Cache=Shared");
+        provider.SetConnectionString("Data Source =" + _databases.SqlitePath + ";Cache=Shared");
+        Assert.True(migrationProvider.IsSqlite() && provider.IsSqlite());
+
         migrationProvider.SetConnectionString("Data Source =" + Path.Combine(_databases.Folder, "target.txt"));
         Assert.False(migrationProvider.IsSqlite());
     }

@@ -1,4 +1,5 @@
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Migrations.Sqlite.Database;
+using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 
@@ -44,7 +45,7 @@ public class SqliteMigrationDataSourceProvider : ISqliteMigrationDataSourceProvi
     {
         var sqliteExtensions = ".sqlite,.sqlite3,.db,.db3,.s3db,.sl3".Split(',').ToList();
 
-        var extension = new FileInfo(GetConnectionString()).Extension;
+        var extension = new FileInfo(new SqliteConnectionStringBuilder(GetConnectionString()).DataSource).Extension;
 
         return _dbContext.Database.IsSqlite() && sqliteExtensions.Contains(extension, StringComparer.CurrentCultureIgnoreCase);
     }

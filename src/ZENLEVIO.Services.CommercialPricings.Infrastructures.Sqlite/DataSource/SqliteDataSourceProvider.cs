@@ -1,4 +1,5 @@
 using ZENLEVIO.Services.CommercialPricings.Infrastructures.Sqlite.Database;
+using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 
@@ -52,7 +53,7 @@ public class SqliteDataSourceProvider : ISqliteDataSourceProvider
             }
             .ToList();
 
-        var extension = new FileInfo(GetConnectionString()).Extension;
+        var extension = new FileInfo(new SqliteConnectionStringBuilder(GetConnectionString()).DataSource).Extension;
         return _dbContext.Database.IsSqlite() && extensions.Contains(extension, StringComparer.CurrentCultureIgnoreCase);
     }
 }
